@@ -537,6 +537,16 @@ namespace ralsaRo
         {
 			return m_iniFile.IniReadValue(mc_checkUpdate, "CannotUpdate").Trim();
         }       
+
+        public string getTrNotNeedUpdate()
+        {
+            return m_iniFile.IniReadValue(mc_checkUpdate, "NotNeedUpdate").Trim();
+        }
+
+        public string getTrUpdateMainProgramFinish()
+        {
+            return m_iniFile.IniReadValue(mc_checkUpdate, "UpdateMainProgramFinish").Trim();
+        }
         #endregion
     }
 }

@@ -6,6 +6,7 @@ using System.IO;
 using System.Threading;
 using System.Diagnostics;
 using System.Net;
+using ralsaRo;
 
 namespace Update
 {
@@ -106,7 +107,7 @@ namespace Update
             ResultPage_close.Visible = false;
             
             //For get local Update application path
-            int appNameBeginIndex = Application.StartupPath.LastIndexOf("\\");
+            int appNameBeginIndex = Application.StartupPath.LastIndexOfAny(new char[] { '\\', '/' });
             m_updateRoot = Application.StartupPath.Substring(0, appNameBeginIndex);
 
             LanguagePath languagePath = new LanguagePath();
@@ -154,7 +155,8 @@ namespace Update
                 string[] files = Directory.GetFiles(dst);
                 for (int i = 0; i < files.Length; i++)
                 {
-                    if (!files[i].Contains(exceptionDirName) && !files[i].Contains("\\temp\\") && !files[i].Contains("\\unins000.dat") && !files[i].Contains("\\unins000.exe") && File.Exists(files[i]))
+                    string fileName = files[i].Replace('/', '\\');
+                    if (!fileName.Contains(exceptionDirName) && !fileName.Contains("\\temp\\") && !fileName.Contains("\\unins000.dat") && !fileName.Contains("\\unins000.exe") && File.Exists(files[i]))
                     {
                         FileInfo fileattribute = new FileInfo(files[i]);
                         if (fileattribute.Attributes.ToString().IndexOf("ReadOnly") != -1)
@@ -180,7 +182,8 @@ namespace Update
                 string[] dirs = Directory.GetDirectories(dst);
                 foreach (string dir in dirs)
                 {
-                    if (!dir.Contains("\\UpdateTool") && !dir.Contains("\\temp") && !dir.Contains("\\Log"))
+                    string dirName = dir.Replace('/', '\\');
+                    if (!dirName.Contains("\\UpdateTool") && !dirName.Contains("\\temp") && !dirName.Contains("\\Log"))
                     {
                         Directory.Delete(dir, true);
                         System.Threading.Thread.Sleep(10);
@@ -425,7 +428,8 @@ namespace Update
             {
                 c.deleteFolder(tempPath);
                 Thread.Sleep(30);
-                Directory.Delete(tempPath, true);
+                if (Directory.Exists(tempPath))
+                    Directory.Delete(tempPath, true);
             }
         }
 

@@ -58,7 +58,7 @@ namespace ralsaRo
             }
 
             //因為 FAT32 格式 , windows 會自動忽略大小寫設定 , 所以將名稱轉成全小寫再比較
-            bool ret = interceptString.ToLower().Equals(configModel);
+            bool ret = interceptString.Replace('/', '\\').ToLower().Equals(configModel);
             return ret;
         }
 

@@ -33,12 +33,12 @@ namespace ralsaRo
 
         private void FailMessageBox_Load(object sender, EventArgs e)
         {
-            if (enum_againDlgStatus.DefaultAgain == m_status)
+            if (enum_againDlgStatus.AgainDownload == m_status)
             {
                 this.failMessageLaebl.Text = getChangeLineText(MyUtilitySignleton.instance().getLanguageIni().getTrDownloadMapFail());
                 this.FailMessageAgainBtn.Text = MyUtilitySignleton.instance().getLanguageIni().getTrRetryResumeDownloadMap();
             }
-            else if (m_status == enum_againDlgStatus.TimeOutAgainDownload)
+            else if (m_status == enum_againDlgStatus.SpaceNotEnoughAgainDownload)
             {
                 this.failMessageLaebl.Text = getChangeLineText(MyUtilitySignleton.instance().getLanguageIni().getTrDiskCSpaceNotEnough());
                 this.FailMessageAgainBtn.Text = MyUtilitySignleton.instance().getLanguageIni().getTrRetryResumeDownloadMap();

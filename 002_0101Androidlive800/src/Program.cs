@@ -1,0 +1,32 @@
+using System;
+using System.Windows.Forms;
+
+namespace ralsaRo
+{
+    static class Program
+    {
+        /// <summary>
+        /// 主程式進入點
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+
+            UpdateConfig updateConfig = MyUtilitySignleton.instance().getUpdateConfigIni();
+
+            //更新程式剛更新完主程式 , 或設定為不檢查更新 , 直接開啟主視窗
+            if (updateConfig.getNoCheckUP().Equals("1") || MyUtilitySignleton.instance().getSystemIni().getNoCheckUpdate().Equals("1"))
+            {
+                LogSingleton.instance().writeLog("Program.cs --> Main() 不檢查版本 , 直接開啟主視窗", enum_logStatus.System_infor);
+                updateConfig.writeNoCheckUP("0");
+                Application.Run(new Form1());
+            }
+            else
+            {
+                Application.Run(new CheckVersion());
+            }
+        }
+    }
+}

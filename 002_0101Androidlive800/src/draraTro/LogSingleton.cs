@@ -1,0 +1,41 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+
+namespace ralsaRo
+{
+    /// <summary>
+    /// 寫入 Log 檔 : StartupPath\Log\yyyyMMdd.log , 多個執行緒同時寫入也安全
+    /// </summary>
+    class LogSingleton
+    {
+        static volatile LogSingleton ms_log;
+        static readonly object ms_lock = new object();
+
+        LogSingleton() { }
+
+        public static LogSingleton instance()
+        {
+            if (ms_log == null)
+            {
+                lock (ms_lock)
+                {
+                    if (ms_log == null)
+                        ms_log = new LogSingleton();
+                }
+            }
+            return ms_log;
+        }
+
+        public void writeLog(string message, enum_logStatus status)
+        {
+            lock (ms_lock)
+            {
+                string logDir = Application.StartupPath + "\\Log";
+                Directory.CreateDirectory(logDir);
+                File.AppendAllText(logDir + "\\" + DateTime.Now.ToString("yyyyMMdd") + ".log",
+                    DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss") + " [" + status + "] " + message + Environment.NewLine);
+            }
+        }
+    }
+}

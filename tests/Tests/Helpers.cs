@@ -1,0 +1,119 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+
+namespace Tests
+{
+    /// <summary>Folders, the stand-in server and child programs for the tests.</summary>
+    static class Helpers
+    {
+        public static readonly string OutputDir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\');
+
+        public static string RepoRoot
+        {
+            get
+            {
+                string dir = OutputDir;
+                while (!File.Exists(Path.Combine(dir, "stubs", "server.py")))
+                    dir = Path.GetDirectoryName(dir);
+                return dir;
+            }
+        }
+
+        /// <summary>The install folder that the build lays out: the main program with UpdateTool\ inside.</summary>
+        public static string InstallDir
+        {
+            get { return Path.Combine(RepoRoot, "002_0101Androidlive800", "src", "bin", Path.GetFileName(OutputDir)); }
+        }
+
+        public static string NewFolder()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "androidlive800-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        public static void CopyFolder(string src, string dst)
+        {
+            Directory.CreateDirectory(dst);
+            foreach (string file in Directory.GetFiles(src))
+                File.Copy(file, Path.Combine(dst, Path.GetFileName(file)), true);
+            foreach (string dir in Directory.GetDirectories(src))
+                CopyFolder(dir, Path.Combine(dst, Path.GetFileName(dir)));
+        }
+
+        public static void WriteFile(string path, string content)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.WriteAllText(path, content);
+        }
+
+        public static bool WaitFor(Func<bool> condition, int seconds)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!condition())
+            {
+                if (DateTime.Now > end)
+                    return false;
+                Thread.Sleep(100);
+            }
+            return true;
+        }
+
+        /// <summary>Starts a managed program with mono, as the programs start each other here.</summary>
+        public static Process StartProgram(string exe)
+        {
+            ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + exe + "\"");
+            info.WorkingDirectory = Path.GetDirectoryName(exe);
+            info.UseShellExecute = false;
+            info.EnvironmentVariables["MONO_IOMAP"] = "all";
+            return Process.Start(info);
+        }
+    }
+
+    /// <summary>stubs/server.py on a free port of 127.0.0.1, serving a new folder.</summary>
+    sealed class StubServer : IDisposable
+    {
+        public readonly int Port;
+        public readonly string Folder = Helpers.NewFolder();
+        readonly Process m_process;
+
+        public StubServer()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            Port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+
+            ProcessStartInfo info = new ProcessStartInfo("python3", "\"" + Path.Combine(Helpers.RepoRoot, "stubs", "server.py") + "\" " + Port + " \"" + Folder + "\"");
+            info.UseShellExecute = false;
+            info.RedirectStandardError = true;
+            m_process = Process.Start(info);
+            m_process.ErrorDataReceived += delegate { };
+            m_process.BeginErrorReadLine();
+            Helpers.WaitFor(delegate
+            {
+                try { using (new TcpClient("127.0.0.1", Port)) return true; }
+                catch (SocketException) { return false; }
+            }, 10);
+        }
+
+        public string Address { get { return "127.0.0.1:" + Port; } }
+
+        public void Serve(string path, byte[] content)
+        {
+            string file = Path.Combine(Folder, path.TrimStart('/'));
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            File.WriteAllBytes(file, content);
+        }
+
+        public void Dispose()
+        {
+            m_process.Kill();
+            m_process.WaitForExit();
+        }
+    }
+}
