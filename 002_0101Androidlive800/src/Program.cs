@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace ralsaRo
@@ -11,6 +13,13 @@ namespace ralsaRo
         [STAThread]
         static void Main()
         {
+            //Mono 以含 '\' 的路徑啟動程式時 , 找不到程式目錄中的組件 : 從 StartupPath 載入
+            AppDomain.CurrentDomain.AssemblyResolve += delegate (object sender, ResolveEventArgs args)
+            {
+                string dll = Path.Combine(Application.StartupPath, new AssemblyName(args.Name).Name + ".dll");
+                return File.Exists(dll) ? Assembly.LoadFrom(dll) : null;
+            };
+
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
 

@@ -4,6 +4,11 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using System.Windows.Forms;
+using ralsaRo;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Tests
 {
@@ -49,6 +54,34 @@ namespace Tests
         {
             Directory.CreateDirectory(Path.GetDirectoryName(path));
             File.WriteAllText(path, content);
+        }
+
+        /// <summary>Sets a value of Config\System.ini in the test output, which the main program's classes read here.</summary>
+        public static void SetSystemIni(string section, string key, string value)
+        {
+            new IniFile(Path.Combine(OutputDir, "Config", "System.ini")).IniWriteValue(section, key, value);
+        }
+
+        public static Language Lang
+        {
+            get { return MyUtilitySignleton.instance().getLanguageIni(); }
+        }
+
+        public static T Find<T>(Form form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true)[0];
+        }
+
+        public static string ReadLog()
+        {
+            return File.ReadAllText(Path.Combine(OutputDir, "Log", DateTime.Now.ToString("yyyyMMdd") + ".log"));
+        }
+
+        /// <summary>A map as the map server ships it: Jaltevel6 with config\model.ini and a package.lst of the given map codes.</summary>
+        public static void MakeMap(string folder, params string[] codes)
+        {
+            WriteFile(Path.Combine(folder, "Jaltevel6", "config", "model.ini"), "[MODEL]\r\nname=HQ-Selrozo\r\n");
+            WriteFile(Path.Combine(folder, "Jaltevel6", "package.lst"), "HQ-Selrozo,2024-01-31/1,t888\r\n" + string.Concat(Array.ConvertAll(codes, code => code + "+map\r\n")));
         }
 
         public static bool WaitFor(Func<bool> condition, int seconds)

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
+using ralsaRo;
 using Xunit;
 
 namespace Tests
@@ -62,6 +63,25 @@ namespace Tests
                 Application.DoEvents();
                 Assert.False(warning.Visible);
             }
+        }
+
+        [Fact]
+        public void IniFileReadsAndWritesKeysAndSections()
+        {
+            string path = Path.Combine(Helpers.NewFolder(), "System.ini");
+            IniFile ini = new IniFile(path);
+            Assert.Equal("", ini.IniReadValue("System", "Begain"));
+
+            File.WriteAllText(path, "; settings\r\n[System]\r\nBegain = 1\r\nNoCheckUP=0\r\n\r\n[Other]\r\nKey=v\r\n");
+            Assert.Equal("1", ini.IniReadValue("system", "BEGAIN"));
+            Assert.Equal("", ini.IniReadValue("System", "Missing"));
+            Assert.Equal("", ini.IniReadValue("Missing", "Begain"));
+
+            ini.IniWriteValue("System", "begain", "0");
+            ini.IniWriteValue("System", "UpVer", "2");
+            ini.IniWriteValue("New", "Server", "127.0.0.1:8800");
+            Assert.Equal(new[] { "; settings", "[System]", "begain=0", "NoCheckUP=0", "UpVer=2", "", "[Other]", "Key=v", "[New]", "Server=127.0.0.1:8800" },
+                File.ReadAllLines(path));
         }
     }
 }
