@@ -74,7 +74,8 @@ namespace Tests
 
         public static string ReadLog()
         {
-            return File.ReadAllText(Path.Combine(OutputDir, "Log", DateTime.Now.ToString("yyyyMMdd") + ".log"));
+            string log = Path.Combine(OutputDir, "Log", DateTime.Now.ToString("yyyyMMdd") + ".log");
+            return File.Exists(log) ? File.ReadAllText(log) : "";
         }
 
         /// <summary>A map as the map server ships it: Jaltevel6 with config\model.ini and a package.lst of the given map codes.</summary>

@@ -122,15 +122,21 @@ namespace Tests
             using (StubServer server = new StubServer())
             using (Form1 form = new Form1())
             {
-                Helpers.SetSystemIni("SERVER", "master_server", server.Address);
+                string closed = "127.0.0.1:" + MapTests.ClosedPort();
+                Helpers.SetSystemIni("SERVER", "master_server", closed);
+                Helpers.SetSystemIni("SERVER", "backup_server", closed);
                 form.Show();
                 Application.DoEvents();
                 Helpers.Find<TextBox>(form, "deviceIDTextBox").Text = "R75E685876RT";
                 Helpers.Find<TextBox>(form, "secretCodeTextBox").Text = "1234-5678";
+                Label warning = Helpers.Find<Label>(form, "warningText");
 
                 Helpers.Find<Button>(form, "getKeyBtn").PerformClick();
+                Assert.Equal(Helpers.Lang.getTrNetworkFail(), warning.Text.Trim().Replace(System.Environment.NewLine, "|"));
 
-                Assert.Equal(Helpers.Lang.getTrSCNumIncorrect(), Helpers.Find<Label>(form, "warningText").Text.Trim());
+                Helpers.SetSystemIni("SERVER", "master_server", server.Address);
+                Helpers.Find<Button>(form, "getKeyBtn").PerformClick();
+                Assert.Equal(Helpers.Lang.getTrSCNumIncorrect(), warning.Text.Trim());
             }
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -23,7 +24,7 @@ namespace Tests
             return form;
         }
 
-        static int ClosedPort()
+        internal static int ClosedPort()
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
@@ -51,6 +52,42 @@ namespace Tests
 
                 Assert.Equal(expected, dialog.getFinalResult());
                 Assert.False(Directory.Exists(Path.Combine(sd, "Jaltevel6")));
+            }
+        }
+
+        [Fact]
+        public void MainWindowOffersARetryThatResumesAfterTheRefusal()
+        {
+            using (StubServer server = new StubServer())
+            using (Form1 form = new Form1())
+            {
+                Helpers.SetSystemIni("SERVER", "master_server", server.Address);
+                form.Show();
+                Application.DoEvents();
+                Helpers.Find<TextBox>(form, "deviceIDTextBox").Text = "R75E685876RT";
+                Helpers.Find<TextBox>(form, "sdCardTextBox").Text = Helpers.NewFolder();
+                List<string> messages = new List<string>();
+                FailMessageBoxDlg answered = null;
+                Timer timer = new Timer { Interval = 100 };
+                timer.Tick += delegate
+                {
+                    FailMessageBoxDlg fail = Application.OpenForms.OfType<FailMessageBoxDlg>().FirstOrDefault();
+                    if (fail == null || fail == answered)
+                        return;
+                    answered = fail;
+                    messages.Add(Helpers.Find<Label>(fail, "failMessageLaebl").Text);
+                    Helpers.Find<Button>(fail, messages.Count == 1 ? "FailMessageAgainBtn" : "FailMessageCloseBtn").PerformClick();
+                };
+                int logLength = Helpers.ReadLog().Length;
+                timer.Start();
+
+                Helpers.Find<Button>(form, "downloadMapBtn").PerformClick();
+
+                timer.Stop();
+                string downloadMapFail = MyUtilitySignleton.instance().sectionText(Helpers.Lang.getTrDownloadMapFail());
+                Assert.Equal(new[] { downloadMapFail, downloadMapFail }, messages);
+                Assert.Contains("將開始續傳檔案", Helpers.ReadLog().Substring(logLength));
+                Assert.Equal(Helpers.Lang.getUpdateFail(), Helpers.Find<Label>(form, "warningText").Text.Trim());
             }
         }
 
