@@ -85,6 +85,16 @@ namespace Tests
             WriteFile(Path.Combine(folder, "Jaltevel6", "package.lst"), "HQ-Selrozo,2024-01-31/1,t888\r\n" + string.Concat(Array.ConvertAll(codes, code => code + "+map\r\n")));
         }
 
+        /// <summary>A port of 127.0.0.1 that nothing listens on.</summary>
+        public static int FreePort()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
         public static bool WaitFor(Func<bool> condition, int seconds)
         {
             DateTime end = DateTime.Now.AddSeconds(seconds);
@@ -117,10 +127,7 @@ namespace Tests
 
         public StubServer()
         {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            Port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
+            Port = Helpers.FreePort();
 
             ProcessStartInfo info = new ProcessStartInfo("python3", "\"" + Path.Combine(Helpers.RepoRoot, "stubs", "server.py") + "\" " + Port + " \"" + Folder + "\"");
             info.UseShellExecute = false;

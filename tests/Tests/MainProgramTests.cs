@@ -122,7 +122,7 @@ namespace Tests
             using (StubServer server = new StubServer())
             using (Form1 form = new Form1())
             {
-                string closed = "127.0.0.1:" + MapTests.ClosedPort();
+                string closed = "127.0.0.1:" + Helpers.FreePort();
                 Helpers.SetSystemIni("SERVER", "master_server", closed);
                 Helpers.SetSystemIni("SERVER", "backup_server", closed);
                 form.Show();

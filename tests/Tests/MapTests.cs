@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Windows.Forms;
 using ralsaRo;
 using Xunit;
@@ -24,15 +22,6 @@ namespace Tests
             return form;
         }
 
-        internal static int ClosedPort()
-        {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        }
-
         [Theory]
         [InlineData(true, -3)]
         [InlineData(false, -999)]
@@ -40,7 +29,7 @@ namespace Tests
         {
             using (StubServer server = new StubServer())
             {
-                string closed = "127.0.0.1:" + ClosedPort();
+                string closed = "127.0.0.1:" + Helpers.FreePort();
                 Helpers.SetSystemIni("SERVER", "master_server", masterAnswers ? server.Address : closed);
                 Helpers.SetSystemIni("SERVER", "backup_server", closed);
                 Helpers.SetSystemIni("PACKAGE", "sd_map_dir", "Jaltevel6");

@@ -9,21 +9,13 @@ namespace ralsaRo
     /// </summary>
     class LogSingleton
     {
-        static volatile LogSingleton ms_log;
+        static readonly LogSingleton ms_log = new LogSingleton();
         static readonly object ms_lock = new object();
 
         LogSingleton() { }
 
         public static LogSingleton instance()
         {
-            if (ms_log == null)
-            {
-                lock (ms_lock)
-                {
-                    if (ms_log == null)
-                        ms_log = new LogSingleton();
-                }
-            }
             return ms_log;
         }
 

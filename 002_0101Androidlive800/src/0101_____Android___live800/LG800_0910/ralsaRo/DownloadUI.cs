@@ -13,7 +13,6 @@ namespace ralsaRo
         Server m_server;
         string m_modelName = "";
         string m_deviceID = "";
-        string m_sdPath = "";
         string m_downloadPath = "";
 
         Form m_form;
@@ -25,7 +24,6 @@ namespace ralsaRo
             m_server = server;
             m_modelName = modelName;
             m_deviceID = deviceID;
-            m_sdPath = sdPath;
             m_downloadPath = downloadPath;
         }
 
