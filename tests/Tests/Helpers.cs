@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Runtime.InteropServices;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using ralsaRo;
@@ -115,6 +118,71 @@ namespace Tests
             info.UseShellExecute = false;
             info.EnvironmentVariables["MONO_IOMAP"] = "all";
             return Process.Start(info);
+        }
+
+        [DllImport("libc")]
+        static extern int readlink(string path, byte[] buffer, int size);
+
+        /// <summary>Whether the process still has the file open (Linux: /proc/PID/fd).</summary>
+        public static bool HoldsOpen(Process process, string file)
+        {
+            byte[] buffer = new byte[4096];
+            for (int fd = 0; fd < 1024; fd++)
+            {
+                int length = readlink("/proc/" + process.Id + "/fd/" + fd, buffer, buffer.Length);
+                if (length > 0 && Encoding.UTF8.GetString(buffer, 0, length) == file)
+                    return true;
+            }
+            return false;
+        }
+    }
+
+    /// <summary>A server on a free port of 127.0.0.1 that answers the served paths and drops the connection in the middle of any other download.</summary>
+    sealed class DroppingServer : IDisposable
+    {
+        readonly TcpListener m_listener = new TcpListener(IPAddress.Loopback, 0);
+        readonly Dictionary<string, byte[]> m_files = new Dictionary<string, byte[]>();
+        public readonly ManualResetEvent Dropped = new ManualResetEvent(false);
+
+        public DroppingServer()
+        {
+            m_listener.Start();
+            new Thread(delegate ()
+            {
+                try { while (true) answer(m_listener.AcceptSocket()); }
+                catch (SocketException) { }
+            }) { IsBackground = true }.Start();
+        }
+
+        public string Address { get { return "127.0.0.1:" + ((IPEndPoint)m_listener.LocalEndpoint).Port; } }
+
+        public void Serve(string path, byte[] content)
+        {
+            m_files[path] = content;
+        }
+
+        void answer(Socket socket)
+        {
+            byte[] request = new byte[4096];
+            string path = Encoding.ASCII.GetString(request, 0, socket.Receive(request)).Split(' ')[1];
+            byte[] content;
+            if (m_files.TryGetValue(path, out content))
+            {
+                socket.Send(Encoding.ASCII.GetBytes("HTTP/1.0 200 OK\r\nContent-Length: " + content.Length + "\r\n\r\n"));
+                socket.Send(content);
+                socket.Close();
+                return;
+            }
+            socket.Send(Encoding.ASCII.GetBytes("HTTP/1.0 200 OK\r\nContent-Length: 100000\r\n\r\n" + new string('x', 1000)));
+            Thread.Sleep(300);
+            socket.LingerState = new LingerOption(true, 0);
+            socket.Close();
+            Dropped.Set();
+        }
+
+        public void Dispose()
+        {
+            m_listener.Stop();
         }
     }
 

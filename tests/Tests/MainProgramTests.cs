@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
@@ -88,6 +89,30 @@ namespace Tests
                 Assert.Equal(newProgram, File.ReadAllBytes(Path.Combine(root, "Androidlive800.exe")));
                 Assert.Equal("0", new IniFile(updateIni).IniReadValue("System", "Begain"));
                 Assert.Equal("1", new IniFile(updateIni).IniReadValue("System", "NoCheckUP"));
+            }
+        }
+
+        [Fact]
+        public void UpdateToolUpgradeReleasesTheFileWhenTheDownloadDrops()
+        {
+            using (DroppingServer server = new DroppingServer())
+            {
+                server.Serve("/Android/Androidlive800/download/Androidlive800.txt", Encoding.ASCII.GetBytes("1\r\n2\r\n/UpdateTool/Update.exe\r\n"));
+                string root = Helpers.NewFolder();
+                Helpers.CopyFolder(Helpers.InstallDir, root);
+                new IniFile(Path.Combine(root, "Config", "System.ini")).IniWriteValue("SERVER", "tool_server", server.Address);
+
+                Process program = Helpers.StartProgram(Path.Combine(root, "Androidlive800.exe"));
+                try
+                {
+                    Assert.True(server.Dropped.WaitOne(60000), "the update tool was not downloaded");
+                    System.Threading.Thread.Sleep(2000);
+                    Assert.False(Helpers.HoldsOpen(program, Path.Combine(root, "UpdateTool", "Update.exe")));
+                }
+                finally
+                {
+                    program.Kill();
+                }
             }
         }
 

@@ -23,7 +23,14 @@ namespace ralsaRo
 
             foreach(string dir in dirs)
             {                
-                getJaltevelRoot(dir , ref modelIniCount, ref SDModelIniCompletePath);
+                try
+                {
+                    getJaltevelRoot(dir , ref modelIniCount, ref SDModelIniCompletePath);
+                }
+                catch (UnauthorizedAccessException)
+                {
+                    //無法讀取的系統檔案夾 (如 System Volume Information) 略過
+                }
             }
         }
 

@@ -416,6 +416,10 @@ namespace ralsaRo
 				catch
 				{
 					isSuccess = false;
+					if (fs != null)
+						fs.Close();
+					if (httpResponse != null)
+						httpResponse.Close();
 				}
 				
 				Thread.Sleep(800);

@@ -64,6 +64,11 @@ namespace ralsaRo
                     LogSingleton.instance().writeLog("於 ServerBase_Abstract.cs --> getWeb --> 發生問題 2 : " + e.ToString(), enum_logStatus.System_infor_error);
                     return -999;
                 }
+                finally
+                {
+                    if (rs != null)
+                        rs.Close();
+                }
             }
         }
 
