@@ -305,6 +305,10 @@ namespace Update
                 catch
                 {
                     m_updateToolUpgradeIsSuccess = false;
+                    if (fs != null)
+                        fs.Close();
+                    if (response != null)
+                        response.Close();
                 }
                 System.Threading.Thread.Sleep(800);
             }

@@ -103,7 +103,6 @@ namespace Update
             {
                 ((CheckVersion)this.Owner).m_whenFailAgainDo = true;
             }
-            Close();
         }
 
         /// <summary>
