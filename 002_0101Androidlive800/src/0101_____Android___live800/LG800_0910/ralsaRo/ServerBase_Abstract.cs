@@ -26,9 +26,10 @@ namespace ralsaRo
             request.Timeout = 30000;
             request.AllowAutoRedirect = true;
             
+            HttpWebResponse httpWebResponse = null;
             try
             {
-                HttpWebResponse httpWebResponse = (HttpWebResponse)request.GetResponse();
+                httpWebResponse = (HttpWebResponse)request.GetResponse();
                 Stream stm = httpWebResponse.GetResponseStream();
                 int result = parse(stm, callback);
                 httpWebResponse.Close();
@@ -68,6 +69,8 @@ namespace ralsaRo
                 {
                     if (rs != null)
                         rs.Close();
+                    if (httpWebResponse != null)
+                        httpWebResponse.Close();
                 }
             }
         }
