@@ -123,17 +123,27 @@ namespace Tests
         [DllImport("libc")]
         static extern int readlink(string path, byte[] buffer, int size);
 
-        /// <summary>Whether the process still has the file open (Linux: /proc/PID/fd).</summary>
-        public static bool HoldsOpen(Process process, string file)
+        /// <summary>Starts the program, waits until the server has dropped its download, and tells whether the program still has the file open (Linux: /proc/PID/fd).</summary>
+        public static bool HoldsOpenAfterDrop(string exe, DroppingServer server, string file)
         {
-            byte[] buffer = new byte[4096];
-            for (int fd = 0; fd < 1024; fd++)
+            Process program = StartProgram(exe);
+            try
             {
-                int length = readlink("/proc/" + process.Id + "/fd/" + fd, buffer, buffer.Length);
-                if (length > 0 && Encoding.UTF8.GetString(buffer, 0, length) == file)
-                    return true;
+                Assert.True(server.Dropped.WaitOne(60000), "the download did not start");
+                Thread.Sleep(2000);
+                byte[] buffer = new byte[4096];
+                for (int fd = 0; fd < 1024; fd++)
+                {
+                    int length = readlink("/proc/" + program.Id + "/fd/" + fd, buffer, buffer.Length);
+                    if (length > 0 && Encoding.UTF8.GetString(buffer, 0, length) == file)
+                        return true;
+                }
+                return false;
             }
-            return false;
+            finally
+            {
+                program.Kill();
+            }
         }
     }
 

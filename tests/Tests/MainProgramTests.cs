@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
@@ -102,17 +101,7 @@ namespace Tests
                 Helpers.CopyFolder(Helpers.InstallDir, root);
                 new IniFile(Path.Combine(root, "Config", "System.ini")).IniWriteValue("SERVER", "tool_server", server.Address);
 
-                Process program = Helpers.StartProgram(Path.Combine(root, "Androidlive800.exe"));
-                try
-                {
-                    Assert.True(server.Dropped.WaitOne(60000), "the update tool was not downloaded");
-                    System.Threading.Thread.Sleep(2000);
-                    Assert.False(Helpers.HoldsOpen(program, Path.Combine(root, "UpdateTool", "Update.exe")));
-                }
-                finally
-                {
-                    program.Kill();
-                }
+                Assert.False(Helpers.HoldsOpenAfterDrop(Path.Combine(root, "Androidlive800.exe"), server, Path.Combine(root, "UpdateTool", "Update.exe")));
             }
         }
 

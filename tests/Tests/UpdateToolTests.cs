@@ -1,10 +1,8 @@
 extern alias UpdateTool;
 
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text;
-using System.Threading;
 using System.Windows.Forms;
 using ralsaRo;
 using Xunit;
@@ -60,17 +58,7 @@ namespace Tests
                 File.WriteAllText(Path.Combine(root, "UpdateTool", "Config", "System.ini"), "[System]\r\nUpVer=1\r\nBegain=1\r\nNoCheckUP=0\r\nServer=" + server.Address + "\r\nToolName=Androidlive800\r\n");
                 Helpers.WriteFile(Path.Combine(root, "temp", "Banana2Version.txt"), "/Androidlive800.exe\r\n");
 
-                Process program = Helpers.StartProgram(Path.Combine(root, "UpdateTool", "Update.exe"));
-                try
-                {
-                    Assert.True(server.Dropped.WaitOne(60000), "the main program was not downloaded");
-                    Thread.Sleep(2000);
-                    Assert.False(Helpers.HoldsOpen(program, Path.Combine(root, "Androidlive800.exe")));
-                }
-                finally
-                {
-                    program.Kill();
-                }
+                Assert.False(Helpers.HoldsOpenAfterDrop(Path.Combine(root, "UpdateTool", "Update.exe"), server, Path.Combine(root, "Androidlive800.exe")));
             }
         }
 
