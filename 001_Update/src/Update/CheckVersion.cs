@@ -59,15 +59,15 @@ namespace Update
         {
             switch (keyData)
             {
-                case Keys.LButton | Keys.Back | Keys.Control:
+                case Keys.Control | Keys.Tab:
                     return true;
-                case Keys.LButton | Keys.RButton | Keys.Space | Keys.Control:
+                case Keys.Control | Keys.End:
                     return true;
-                case Keys.RButton | Keys.Space | Keys.Control:
+                case Keys.Control | Keys.PageDown:
                     return true;
-                case Keys.LButton | Keys.Space | Keys.Control:
+                case Keys.Control | Keys.PageUp:
                     return true;
-                case Keys.MButton | Keys.Space | Keys.Control:
+                case Keys.Control | Keys.Home:
                     return true;
             }
             return base.ProcessCmdKey(ref msg, keyData);
