@@ -217,7 +217,7 @@ namespace Tests
                 dialog.Show();
                 Application.DoEvents();
                 string text = new IniFile(Path.Combine(Helpers.OutputDir, "Lang", "default.ini")).IniReadValue(section, key);
-                Assert.Equal(MyUtilitySignleton.instance().sectionText(text), Helpers.Find<Label>(dialog, "failMessageLaebl").Text);
+                Assert.Equal(MyUtilitySignleton.instance().sectionText(text), Helpers.Find<Label>(dialog, "failMessageLabel").Text);
             }
         }
 

@@ -64,7 +64,7 @@ namespace Tests
                     if (fail == null || fail == answered)
                         return;
                     answered = fail;
-                    messages.Add(Helpers.Find<Label>(fail, "failMessageLaebl").Text);
+                    messages.Add(Helpers.Find<Label>(fail, "failMessageLabel").Text);
                     Helpers.Find<Button>(fail, messages.Count == 1 ? "FailMessageAgainBtn" : "FailMessageCloseBtn").PerformClick();
                 };
                 int logLength = Helpers.ReadLog().Length;

@@ -361,9 +361,9 @@ namespace Update
                 string failMessageText = m_section.section(m_language.getTrUpdateException().Trim());
                 string failAgainBtnText = m_language.getTrAgainUpdate().Trim();
                 string failCloseBtnText = m_language.getTrClose().Trim();
-                FailMessageBox failMessagwBox = new FailMessageBox(failMessageText, failAgainBtnText, failCloseBtnText);
-                failMessagwBox.Owner = this;
-                failMessagwBox.ShowDialog();
+                FailMessageBox failMessageBox = new FailMessageBox(failMessageText, failAgainBtnText, failCloseBtnText);
+                failMessageBox.Owner = this;
+                failMessageBox.ShowDialog();
 
                 if (this.m_whenFailAgainDo)
                 {

@@ -31,7 +31,7 @@ namespace Update
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FailMessageBox));
             this.FailMessageAgainBtn = new System.Windows.Forms.Button();
             this.FailMessageCloseBtn = new System.Windows.Forms.Button();
-            this.failMessageLaebl = new System.Windows.Forms.Label();
+            this.failMessageLabel = new System.Windows.Forms.Label();
             this.SuspendLayout();
             // 
             // FailMessageAgainBtn
@@ -58,22 +58,22 @@ namespace Update
             this.FailMessageCloseBtn.UseVisualStyleBackColor = true;
             this.FailMessageCloseBtn.Click += new System.EventHandler(this.FailMessageCloseBtn_Click);
             // 
-            // failMessageLaebl
+            // failMessageLabel
             // 
-            this.failMessageLaebl.AutoSize = true;
-            this.failMessageLaebl.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.failMessageLaebl.Location = new System.Drawing.Point(19, 22);
-            this.failMessageLaebl.Name = "failMessageLaebl";
-            this.failMessageLaebl.Size = new System.Drawing.Size(132, 18);
-            this.failMessageLaebl.TabIndex = 4;
-            this.failMessageLaebl.Text = "failMessageLaebl";
+            this.failMessageLabel.AutoSize = true;
+            this.failMessageLabel.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.failMessageLabel.Location = new System.Drawing.Point(19, 22);
+            this.failMessageLabel.Name = "failMessageLabel";
+            this.failMessageLabel.Size = new System.Drawing.Size(132, 18);
+            this.failMessageLabel.TabIndex = 4;
+            this.failMessageLabel.Text = "failMessageLabel";
             // 
             // FailMessageBox
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(350, 218);
-            this.Controls.Add(this.failMessageLaebl);
+            this.Controls.Add(this.failMessageLabel);
             this.Controls.Add(this.FailMessageCloseBtn);
             this.Controls.Add(this.FailMessageAgainBtn);
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
@@ -90,6 +90,6 @@ namespace Update
 
         private System.Windows.Forms.Button FailMessageAgainBtn;
         private System.Windows.Forms.Button FailMessageCloseBtn;
-        private System.Windows.Forms.Label failMessageLaebl;
+        private System.Windows.Forms.Label failMessageLabel;
     }
 }

@@ -53,7 +53,7 @@ namespace Update
         /// <param name="e">e</param>
         private void FailMessageBox_Load(object sender, EventArgs e)
         {
-            failMessageLaebl.Text = this.m_failMessageText;
+            failMessageLabel.Text = this.m_failMessageText;
             FailMessageAgainBtn.Text = this.m_failAgainBtnText;
             FailMessageCloseBtn.Text = this.m_failCloseBtnText;
         }

@@ -16,7 +16,7 @@ namespace ralsaRo
 
         NOW_DOWNLOAD_STATUS m_downloadStatus;
         Android m_myAndroid = new Android();
-        int m_totalReuslt = 0;
+        int m_totalResult = 0;
         
         public DownloadMapDlg()
         {
@@ -46,7 +46,7 @@ namespace ralsaRo
             download_process.Text = "";
             download_status.Text = "";
             this.download_progressBar.Value = 0;
-            m_totalReuslt = 0;
+            m_totalResult = 0;
 
             if (m_myAndroid.checkUpTimeData(m_sdPath))
             {
@@ -166,7 +166,7 @@ namespace ralsaRo
             {
                 LogSingleton.instance().writeLog("於 FlashPage _ Download Map Dialog --> 下載檔案失敗 , result --> " + result.ToString() + " !!", enum_logStatus.System_infor_error);
                 m_isFinish = true;
-                m_totalReuslt = result;
+                m_totalResult = result;
                 Action ac = () => 
                     {
                         this.Close();
@@ -239,7 +239,7 @@ namespace ralsaRo
                     result = -6;
                 }
 
-                m_totalReuslt = result;
+                m_totalResult = result;
 
                 Action action = () =>
                     {
@@ -258,7 +258,7 @@ namespace ralsaRo
                 if (System.IO.Directory.Exists(m_sdPath))
                 {
                     LogSingleton.instance().writeLog("於 FlashPage _ Download Map Dialog --> startUncompressRarThreadFunction() 解壓縮成功 !!", enum_logStatus.System_infor);
-                    m_totalReuslt = 1;
+                    m_totalResult = 1;
                 }
 
                 Action action = () =>
@@ -278,12 +278,12 @@ namespace ralsaRo
 
         public int getFinalResult()
         {
-            return m_totalReuslt;
+            return m_totalResult;
         }
 
         private void DownloadMapDlg_FormClosing(object sender, FormClosingEventArgs e)
         {
-            if (m_totalReuslt == 0)
+            if (m_totalResult == 0)
             {
                 if (System.IO.Directory.Exists(m_sdPath) == false)
                 {

@@ -20,7 +20,7 @@ namespace ralsaRo
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FailMessageBoxDlg));
             this.FailMessageCloseBtn = new System.Windows.Forms.Button();
             this.FailMessageAgainBtn = new System.Windows.Forms.Button();
-            this.failMessageLaebl = new System.Windows.Forms.Label();
+            this.failMessageLabel = new System.Windows.Forms.Label();
             this.SuspendLayout();
             // 
             // FailMessageCloseBtn
@@ -47,15 +47,15 @@ namespace ralsaRo
             this.FailMessageAgainBtn.UseVisualStyleBackColor = true;
             this.FailMessageAgainBtn.Click += new System.EventHandler(this.FailMessageAgainBtn_Click);
             // 
-            // failMessageLaebl
+            // failMessageLabel
             // 
-            this.failMessageLaebl.AutoSize = true;
-            this.failMessageLaebl.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.failMessageLaebl.Location = new System.Drawing.Point(25, 20);
-            this.failMessageLaebl.Name = "failMessageLaebl";
-            this.failMessageLaebl.Size = new System.Drawing.Size(132, 18);
-            this.failMessageLaebl.TabIndex = 3;
-            this.failMessageLaebl.Text = "failMessageLaebl";
+            this.failMessageLabel.AutoSize = true;
+            this.failMessageLabel.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.failMessageLabel.Location = new System.Drawing.Point(25, 20);
+            this.failMessageLabel.Name = "failMessageLabel";
+            this.failMessageLabel.Size = new System.Drawing.Size(132, 18);
+            this.failMessageLabel.TabIndex = 3;
+            this.failMessageLabel.Text = "failMessageLabel";
             // 
             // FailMessageBoxDlg
             // 
@@ -64,7 +64,7 @@ namespace ralsaRo
             this.ClientSize = new System.Drawing.Size(354, 217);
             this.Controls.Add(this.FailMessageCloseBtn);
             this.Controls.Add(this.FailMessageAgainBtn);
-            this.Controls.Add(this.failMessageLaebl);
+            this.Controls.Add(this.failMessageLabel);
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.Name = "FailMessageBoxDlg";
             this.Text = "FailMessageBox";
@@ -79,6 +79,6 @@ namespace ralsaRo
 
         private System.Windows.Forms.Button FailMessageCloseBtn;
         private System.Windows.Forms.Button FailMessageAgainBtn;
-        private System.Windows.Forms.Label failMessageLaebl;
+        private System.Windows.Forms.Label failMessageLabel;
     }
 }

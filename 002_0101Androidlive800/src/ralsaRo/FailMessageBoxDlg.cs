@@ -35,45 +35,45 @@ namespace ralsaRo
         {
             if (enum_againDlgStatus.AgainDownload == m_status)
             {
-                this.failMessageLaebl.Text = getChangeLineText(MyUtilitySignleton.instance().getLanguageIni().getTrDownloadMapFail());
+                this.failMessageLabel.Text = getChangeLineText(MyUtilitySignleton.instance().getLanguageIni().getTrDownloadMapFail());
                 this.FailMessageAgainBtn.Text = MyUtilitySignleton.instance().getLanguageIni().getTrRetryResumeDownloadMap();
             }
             else if (m_status == enum_againDlgStatus.SpaceNotEnoughAgainDownload)
             {
-                this.failMessageLaebl.Text = getChangeLineText(MyUtilitySignleton.instance().getLanguageIni().getTrDiskCSpaceNotEnough());
+                this.failMessageLabel.Text = getChangeLineText(MyUtilitySignleton.instance().getLanguageIni().getTrDiskCSpaceNotEnough());
                 this.FailMessageAgainBtn.Text = MyUtilitySignleton.instance().getLanguageIni().getTrRetryResumeDownloadMap();
 
             }
             else if (m_status == enum_againDlgStatus.TimeOutAgainDownload)
             {
-                this.failMessageLaebl.Text = getChangeLineText(MyUtilitySignleton.instance().getLanguageIni().getTrConnectTimeOutAgain());
+                this.failMessageLabel.Text = getChangeLineText(MyUtilitySignleton.instance().getLanguageIni().getTrConnectTimeOutAgain());
                 this.FailMessageAgainBtn.Text = MyUtilitySignleton.instance().getLanguageIni().getTrRetryResumeDownloadMap();
 
             }
             else if (m_status == enum_againDlgStatus.UnCompressRAR_Fail)
             {
-                this.failMessageLaebl.Text = getChangeLineText(MyUtilitySignleton.instance().getLanguageIni().getTrUncompressFail());
+                this.failMessageLabel.Text = getChangeLineText(MyUtilitySignleton.instance().getLanguageIni().getTrUncompressFail());
                 this.FailMessageAgainBtn.Text = MyUtilitySignleton.instance().getLanguageIni().getTrRetryDownloadMap();
             }
             //2014-02-06 add for new again install.
             else if (m_status == enum_againDlgStatus.AgainInstallMap)
             {
-                this.failMessageLaebl.Text = getChangeLineText(MyUtilitySignleton.instance().getLanguageIni().getTrInstallMapFail());
+                this.failMessageLabel.Text = getChangeLineText(MyUtilitySignleton.instance().getLanguageIni().getTrInstallMapFail());
                 this.FailMessageAgainBtn.Text = MyUtilitySignleton.instance().getLanguageIni().getTrRetryInstallMap();
             }
             else if (m_status == enum_againDlgStatus.AgainInstallMap_SpaceNotEnough)
             {
-                this.failMessageLaebl.Text = getChangeLineText(MyUtilitySignleton.instance().getLanguageIni().getTrInstallMapSpaceNotEnough());
+                this.failMessageLabel.Text = getChangeLineText(MyUtilitySignleton.instance().getLanguageIni().getTrInstallMapSpaceNotEnough());
                 this.FailMessageAgainBtn.Text = MyUtilitySignleton.instance().getLanguageIni().getTrRetryInstallMap();
             }
             else if (m_status == enum_againDlgStatus.CRCFail_AgainInstall)
             {
-                this.failMessageLaebl.Text = getChangeLineText(MyUtilitySignleton.instance().getLanguageIni().getTrCheckFileIncomplete());
+                this.failMessageLabel.Text = getChangeLineText(MyUtilitySignleton.instance().getLanguageIni().getTrCheckFileIncomplete());
                 this.FailMessageAgainBtn.Text = MyUtilitySignleton.instance().getLanguageIni().getTrRetryInstallMap();
             }
             else//upgrade
             {
-                this.failMessageLaebl.Text = getChangeLineText(MyUtilitySignleton.instance().getLanguageIni().getTrUpdateException());
+                this.failMessageLabel.Text = getChangeLineText(MyUtilitySignleton.instance().getLanguageIni().getTrUpdateException());
                 this.FailMessageAgainBtn.Text = MyUtilitySignleton.instance().getLanguageIni().getTrAgainUpdate();
                 
             }
