@@ -48,14 +48,14 @@ namespace ralsaRo
 		
 		private void getUpUri()
 		{
-			string browser_name = MyUtilitySignleton.instance().getSystemIni().getToolTitle();     
-			string updateToolTxtName = browser_name + ".txt";
+			string toolTitle = MyUtilitySignleton.instance().getSystemIni().getToolTitle();     
+			string updateToolTxtName = toolTitle + ".txt";
 
-			string browser_server = MyUtilitySignleton.instance().getSystemIni().getTool_server();
+			string toolServer = MyUtilitySignleton.instance().getSystemIni().getTool_server();
 
-			m_checkVersionUri = "http://"+browser_server+"/Android/"+browser_name+"/download/"+ updateToolTxtName;
+			m_checkVersionUri = "http://"+toolServer+"/Android/"+toolTitle+"/download/"+ updateToolTxtName;
 
-			m_updateUri = "http://"+browser_server+"/Android/"+browser_name+"/update/download/";
+			m_updateUri = "http://"+toolServer+"/Android/"+toolTitle+"/update/download/";
 		}
 		
 		
@@ -238,8 +238,8 @@ namespace ralsaRo
 				{
 					this.Hide();
 					
-					Form1 form2 = new Form1();
-					form2.ShowDialog();
+					Form1 mainForm = new Form1();
+					mainForm.ShowDialog();
 					
 					this.Close();
 				};
@@ -490,8 +490,8 @@ namespace ralsaRo
 				{
 					this.Hide();
 					
-					Form1 form2 = new Form1();
-					form2.ShowDialog();
+					Form1 mainForm = new Form1();
+					mainForm.ShowDialog();
 					
 					this.Close();	
 					return;
@@ -540,10 +540,10 @@ namespace ralsaRo
 
 		private void getAllUpdateUris(ref List<string> upList)
 		{
-			var BrowserVersion_filepath = Application.StartupPath + @"\temp\Banana2Version.txt";
-			if (File.Exists(BrowserVersion_filepath))
+			var banana2Version_filepath = Application.StartupPath + @"\temp\Banana2Version.txt";
+			if (File.Exists(banana2Version_filepath))
 			{
-				System.IO.FileStream fileStream = new System.IO.FileStream(BrowserVersion_filepath, System.IO.FileMode.Open, System.IO.FileAccess.Read);
+				System.IO.FileStream fileStream = new System.IO.FileStream(banana2Version_filepath, System.IO.FileMode.Open, System.IO.FileAccess.Read);
 				System.IO.StreamReader streamReader_Version = new System.IO.StreamReader(fileStream);
 				String Version_line = "";
 				while (streamReader_Version.Peek() > -1)
