@@ -253,7 +253,7 @@ namespace Update
                         data = new byte[(int)(maxSize / 10)];
                     }
 
-                    string name = downloadUri.ToString().Replace("/", "\\");
+                    string name = downloadUri.Replace("/", "\\");
 
                     int iPos = name.LastIndexOf("\\");
 
@@ -284,10 +284,10 @@ namespace Update
                             }
                             else
                             {
-                                UpdatePage_infor.Text = string.Format(progressbar, name, Math.Floor((double)totalSize / maxSize * 100));
+                                UpdatePage_infor.Text = string.Format(progressbar, name, Math.Floor(totalSize / maxSize * 100));
                             }
                             UpdatePage_progressbar.Maximum = (int)maxSize;
-                            UpdatePage_progressbar.Value = (int)totalSize;
+                            UpdatePage_progressbar.Value = totalSize;
                         };
                         this.BeginInvoke(action);
 

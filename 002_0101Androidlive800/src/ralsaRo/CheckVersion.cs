@@ -359,8 +359,7 @@ namespace ralsaRo
 						}	
 					}
 					
-					string name = update.ToString().Replace("/", @"\");
-					basicName = name;
+					basicName = update.Replace("/", @"\");
 
 					/*判斷是否需要創建檔案路徑*/
 					int basicName_lastIdx = basicName.LastIndexOf(@"\");

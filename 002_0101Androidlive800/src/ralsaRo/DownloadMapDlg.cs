@@ -106,14 +106,12 @@ namespace ralsaRo
 
         private void start_ui_show(Object value)
         {
-            Action action;
-            Action tempAction = () => 
+            Action action = () => 
                 {
                     download_status.Visible = !download_status.Visible;
                 };
             while (m_isFinish == false)
             {
-                action = tempAction;
                 try
                 {
                     this.BeginInvoke(action);

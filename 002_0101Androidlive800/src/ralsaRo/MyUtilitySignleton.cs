@@ -97,7 +97,7 @@ namespace ralsaRo
 
             foreach (String s in linetext)
             {
-                println += s.ToString();
+                println += s;
                 println += Environment.NewLine;
             }
 

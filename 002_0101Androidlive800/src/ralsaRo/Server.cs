@@ -137,8 +137,8 @@ namespace ralsaRo
 
                     if (line.IndexOf("</ret_code>") != -1)
                     {
-                        int startOffset = (int)line.IndexOf(">");
-                        int endOffset = (int)line.IndexOf("</ret_code>");
+                        int startOffset = line.IndexOf(">");
+                        int endOffset = line.IndexOf("</ret_code>");
 
                         data = line.Substring(startOffset + 1, endOffset - startOffset - 1);
                         retCode = System.Convert.ToInt32(data);
@@ -151,8 +151,8 @@ namespace ralsaRo
                     }
                     else if (line.IndexOf("</device_id>") != -1)
                     {
-                        int startOffset = (int)line.IndexOf(">");
-                        int endOffset = (int)line.IndexOf("</device_id>");
+                        int startOffset = line.IndexOf(">");
+                        int endOffset = line.IndexOf("</device_id>");
 
                         device_id = line.Substring(startOffset + 1, endOffset - startOffset - 1);
                     }
@@ -161,13 +161,13 @@ namespace ralsaRo
                         string post_system_id = "";
                         string letterandMonth = "";
 
-                        int startOffset = (int)line.IndexOf("\"");
-                        int endOffset = (int)line.IndexOf("\">");
+                        int startOffset = line.IndexOf("\"");
+                        int endOffset = line.IndexOf("\">");
 
                         letterandMonth = line.Substring(startOffset + 1, endOffset - startOffset - 1);
 
-                        startOffset = (int)line.IndexOf(">");
-                        endOffset = (int)line.IndexOf("</license_key>");
+                        startOffset = line.IndexOf(">");
+                        endOffset = line.IndexOf("</license_key>");
 
                         post_system_id = line.Substring(startOffset + 1, endOffset - startOffset - 1);
 
@@ -195,7 +195,7 @@ namespace ralsaRo
 
                     foreach (string keyLine in keyList)
                     {
-                        ws.WriteLine(keyLine.ToString());
+                        ws.WriteLine(keyLine);
                     }
 
                     ws.Close();
