@@ -127,7 +127,7 @@ namespace ralsaRo
         {
             int result = 0;
 
-            //3.2. download mapts.
+            //download maps.
             String master_server = MyUtilitySignleton.instance().getSystemIni().getMaster_server();
             String[] backup_server = MyUtilitySignleton.instance().getSystemIni().getBackup_server();
             String pkg_server = MyUtilitySignleton.instance().getSystemIni().getPkg_server();
@@ -196,7 +196,7 @@ namespace ralsaRo
         private void startUncompressRarThreadFunction(Object value)
         {
             Thread.Sleep(1200);
-            //10.8.2. install map from rar file.
+            //install map from rar file.
             String installMap_fromPath = MyUtilitySignleton.instance().getSystemIni().getUncompressed_path() + "\\" + m_modelName;
 
             if (System.IO.Directory.Exists(installMap_fromPath))
