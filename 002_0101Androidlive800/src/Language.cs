@@ -174,7 +174,7 @@ namespace ralsaRo
         {
 			return m_iniFile.IniReadValue(mc_keyPage_ui, "Next").Trim();
         }
-        public string getTrSecrectCode()
+        public string getTrSecretCode()
         {
 			return m_iniFile.IniReadValue(mc_keyPage_ui, "SecretCode").Trim();
         }

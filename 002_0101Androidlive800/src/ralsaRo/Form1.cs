@@ -30,7 +30,7 @@ namespace ralsaRo
             modelLabel.Text = language.getTrModel();
             sdCardLabel.Text = language.getTrSDCard();
             browseBtn.Text = language.getTrBrowse();
-            secretCodeLabel.Text = language.getTrSecrectCode();
+            secretCodeLabel.Text = language.getTrSecretCode();
             downloadMapBtn.Text = language.getTrDownloadMap();
             getKeyBtn.Text = language.getTrGetKey();
             buySecretCodeBtn.Text = language.getTrBuySecretCode();

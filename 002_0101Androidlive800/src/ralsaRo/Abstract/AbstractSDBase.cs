@@ -89,7 +89,7 @@ namespace ralsaRo.Abstract
 
 
             int lineIndex = 0;
-            foreach (string pacakageContext in package_list)
+            foreach (string packageContext in package_list)
             {
                 lineIndex++;
                 int match = 0;
@@ -100,7 +100,7 @@ namespace ralsaRo.Abstract
 
                 foreach (string keyContext in key_list)
                 {
-                    if ( splitMapCode( pacakageContext ).Equals( splitMapCode( keyContext ) ) ) 
+                    if ( splitMapCode( packageContext ).Equals( splitMapCode( keyContext ) ) ) 
                     {
                         match = 1;
                         break;
