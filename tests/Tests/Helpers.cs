@@ -147,7 +147,7 @@ namespace Tests
         }
     }
 
-    /// <summary>A server on a free port of 127.0.0.1 that answers the served paths and drops the connection in the middle of any other download.</summary>
+    /// <summary>A server on a free port of 127.0.0.1 that answers the served paths without a length (to the end of the connection) and drops the connection in the middle of any other download.</summary>
     sealed class DroppingServer : IDisposable
     {
         readonly TcpListener m_listener = new TcpListener(IPAddress.Loopback, 0);
@@ -178,7 +178,7 @@ namespace Tests
             byte[] content;
             if (m_files.TryGetValue(path, out content))
             {
-                socket.Send(Encoding.ASCII.GetBytes("HTTP/1.0 200 OK\r\nContent-Length: " + content.Length + "\r\n\r\n"));
+                socket.Send(Encoding.ASCII.GetBytes("HTTP/1.0 200 OK\r\n\r\n"));
                 socket.Send(content);
                 socket.Close();
                 return;

@@ -92,16 +92,18 @@ namespace Tests
         }
 
         [Fact]
-        public void UpdateToolUpgradeReleasesTheFileWhenTheDownloadDrops()
+        public void UpdateToolUpgradeTakesAFileWithoutALengthAndReleasesTheFileWhenTheDownloadDrops()
         {
             using (DroppingServer server = new DroppingServer())
             {
-                server.Serve("/Android/Androidlive800/download/Androidlive800.txt", Encoding.ASCII.GetBytes("1\r\n2\r\n/UpdateTool/Update.exe\r\n"));
+                server.Serve("/Android/Androidlive800/download/Androidlive800.txt", Encoding.ASCII.GetBytes("1\r\n2\r\n/UpdateTool/Config/System.ini\r\n/UpdateTool/Update.exe\r\n"));
+                server.Serve("/Android/Androidlive800/update/download//UpdateTool/Config/System.ini", Encoding.ASCII.GetBytes("[System]\r\nUpVer=2\r\n"));
                 string root = Helpers.NewFolder();
                 Helpers.CopyFolder(Helpers.InstallDir, root);
                 new IniFile(Path.Combine(root, "Config", "System.ini")).IniWriteValue("SERVER", "tool_server", server.Address);
 
                 Assert.False(Helpers.HoldsOpenAfterDrop(Path.Combine(root, "Androidlive800.exe"), server, Path.Combine(root, "UpdateTool", "Update.exe")));
+                Assert.Equal("[System]\r\nUpVer=2\r\n", File.ReadAllText(Path.Combine(root, "UpdateTool", "Config", "System.ini")));
             }
         }
 

@@ -49,16 +49,18 @@ namespace Tests
         }
 
         [Fact]
-        public void UpdateExeReleasesTheFileWhenTheDownloadDrops()
+        public void UpdateExeTakesAFileWithoutALengthAndReleasesTheFileWhenTheDownloadDrops()
         {
             using (DroppingServer server = new DroppingServer())
             {
+                server.Serve("/Android/Androidlive800/update/download/Config/System.ini", Encoding.ASCII.GetBytes("[PACKAGE]\r\ntool_version=2\r\n"));
                 string root = Helpers.NewFolder();
                 Helpers.CopyFolder(Path.Combine(Helpers.InstallDir, "UpdateTool"), Path.Combine(root, "UpdateTool"));
                 File.WriteAllText(Path.Combine(root, "UpdateTool", "Config", "System.ini"), "[System]\r\nUpVer=1\r\nBegain=1\r\nNoCheckUP=0\r\nServer=" + server.Address + "\r\nToolName=Androidlive800\r\n");
-                Helpers.WriteFile(Path.Combine(root, "temp", "Banana2Version.txt"), "/Androidlive800.exe\r\n");
+                Helpers.WriteFile(Path.Combine(root, "temp", "Banana2Version.txt"), "/Config/System.ini\r\n/Androidlive800.exe\r\n");
 
                 Assert.False(Helpers.HoldsOpenAfterDrop(Path.Combine(root, "UpdateTool", "Update.exe"), server, Path.Combine(root, "Androidlive800.exe")));
+                Assert.Equal("[PACKAGE]\r\ntool_version=2\r\n", File.ReadAllText(Path.Combine(root, "Config", "System.ini")));
             }
         }
 

@@ -240,7 +240,7 @@ namespace Update
                     Stream strmResult = response.GetResponseStream();                                                        
 
                     byte[] data = null;
-                    if (maxSize > 40 * 1024)
+                    if (maxSize > 40 * 1024 || maxSize < 0)
                     {
                         data = new byte[40 * 1024];
                     }
@@ -286,7 +286,7 @@ namespace Update
                             {
                                 UpdatePage_infor.Text = string.Format(progressbar, name, Math.Floor(totalSize / maxSize * 100));
                             }
-                            UpdatePage_progressbar.Maximum = (int)maxSize;
+                            UpdatePage_progressbar.Maximum = (int)Math.Max(maxSize, totalSize);
                             UpdatePage_progressbar.Value = totalSize;
                         };
                         this.BeginInvoke(action);

@@ -343,7 +343,7 @@ namespace ralsaRo
 					System.IO.Stream stream = httpResponse.GetResponseStream();
 					
 					byte[] bArr;
-					if (maxSize > 1024*40)
+					if (maxSize > 1024*40 || maxSize < 0)
 					{
 						bArr = new Byte[1024*40];
 					}
@@ -396,7 +396,7 @@ namespace ralsaRo
 								UpdatePage_infor.Text = String.Format(text, basicName, Math.Floor((totalSize/maxSize)*100));
 							}
 							
-							UpdatePage_progressbar.Maximum = (int)maxSize;
+							UpdatePage_progressbar.Maximum = (int)Math.Max(maxSize, totalSize);
 							UpdatePage_progressbar.Value = totalSize;
 						};
 						BeginInvoke(act);
