@@ -123,8 +123,8 @@ namespace Tests
         [DllImport("libc")]
         static extern int readlink(string path, byte[] buffer, int size);
 
-        /// <summary>Starts the program, waits until the server has dropped its download, and tells whether the program still has the file open (Linux: /proc/PID/fd).</summary>
-        public static bool HoldsOpenAfterDrop(string exe, DroppingServer server, string file)
+        /// <summary>Starts the program, waits until the server has dropped its download, and tells whether the program still has one of the files open (Linux: /proc/PID/fd).</summary>
+        public static bool HoldsOpenAfterDrop(string exe, DroppingServer server, params string[] files)
         {
             Process program = StartProgram(exe);
             try
@@ -135,7 +135,7 @@ namespace Tests
                 for (int fd = 0; fd < 1024; fd++)
                 {
                     int length = readlink("/proc/" + program.Id + "/fd/" + fd, buffer, buffer.Length);
-                    if (length > 0 && Encoding.UTF8.GetString(buffer, 0, length) == file)
+                    if (length > 0 && Array.IndexOf(files, Encoding.UTF8.GetString(buffer, 0, length)) >= 0)
                         return true;
                 }
                 return false;

@@ -92,7 +92,7 @@ namespace Tests
         }
 
         [Fact]
-        public void UpdateToolUpgradeTakesAFileWithoutALengthAndReleasesTheFileWhenTheDownloadDrops()
+        public void UpdateToolUpgradeTakesAFileWithoutALengthAndReleasesTheFilesWhenTheDownloadDrops()
         {
             using (DroppingServer server = new DroppingServer())
             {
@@ -102,7 +102,7 @@ namespace Tests
                 Helpers.CopyFolder(Helpers.InstallDir, root);
                 new IniFile(Path.Combine(root, "Config", "System.ini")).IniWriteValue("SERVER", "tool_server", server.Address);
 
-                Assert.False(Helpers.HoldsOpenAfterDrop(Path.Combine(root, "Androidlive800.exe"), server, Path.Combine(root, "UpdateTool", "Update.exe")));
+                Assert.False(Helpers.HoldsOpenAfterDrop(Path.Combine(root, "Androidlive800.exe"), server, Path.Combine(root, "UpdateTool", "Update.exe"), Path.Combine(root, "temp", "Banana2Version.txt")));
                 Assert.Equal("[System]\r\nUpVer=2\r\n", File.ReadAllText(Path.Combine(root, "UpdateTool", "Config", "System.ini")));
             }
         }

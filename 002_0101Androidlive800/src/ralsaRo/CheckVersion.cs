@@ -553,6 +553,7 @@ namespace ralsaRo
 						upList.Add(Version_line);
 					}
 				}
+				streamReader_Version.Close();
 			}
 		}
 	}
