@@ -123,7 +123,20 @@ namespace Tests
         [DllImport("libc")]
         static extern int readlink(string path, byte[] buffer, int size);
 
-        /// <summary>Starts the program, waits until the server has dropped its download, and tells whether the program still has one of the files open (Linux: /proc/PID/fd).</summary>
+        /// <summary>Tells whether the process has one of the files open (Linux: /proc/PID/fd).</summary>
+        public static bool HoldsOpen(int processId, params string[] files)
+        {
+            byte[] buffer = new byte[4096];
+            for (int fd = 0; fd < 1024; fd++)
+            {
+                int length = readlink("/proc/" + processId + "/fd/" + fd, buffer, buffer.Length);
+                if (length > 0 && Array.IndexOf(files, Encoding.UTF8.GetString(buffer, 0, length)) >= 0)
+                    return true;
+            }
+            return false;
+        }
+
+        /// <summary>Starts the program, waits until the server has dropped its download, and tells whether the program still has one of the files open.</summary>
         public static bool HoldsOpenAfterDrop(string exe, DroppingServer server, params string[] files)
         {
             Process program = StartProgram(exe);
@@ -131,14 +144,7 @@ namespace Tests
             {
                 Assert.True(server.Dropped.WaitOne(60000), "the download did not start");
                 Thread.Sleep(2000);
-                byte[] buffer = new byte[4096];
-                for (int fd = 0; fd < 1024; fd++)
-                {
-                    int length = readlink("/proc/" + program.Id + "/fd/" + fd, buffer, buffer.Length);
-                    if (length > 0 && Array.IndexOf(files, Encoding.UTF8.GetString(buffer, 0, length)) >= 0)
-                        return true;
-                }
-                return false;
+                return HoldsOpen(program.Id, files);
             }
             finally
             {

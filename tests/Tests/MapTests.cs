@@ -175,7 +175,7 @@ namespace Tests
         }
 
         [Fact]
-        public void UIimgMakesWhiteTransparentOnAButton()
+        public void UIimgMakesWhiteTransparentOnAButtonNotOnATabPageAndReleasesTheFile()
         {
             string path = Path.Combine(Helpers.NewFolder(), "button.png");
             using (Bitmap bitmap = new Bitmap(2, 1))
@@ -192,6 +192,15 @@ namespace Tests
             Assert.Equal(0, image.GetPixel(0, 0).A);
             Assert.Equal(Color.Red.ToArgb(), image.GetPixel(1, 0).ToArgb());
             Assert.Equal("", button.Text);
+
+            TabPage page = new TabPage();
+            new UIimg().defineBackImg(page, path);
+            Assert.Equal(255, ((Bitmap)page.BackgroundImage).GetPixel(0, 0).A);
+            Assert.Equal(ImageLayout.Tile, page.BackgroundImageLayout);
+
+            File.WriteAllText(path, "not an image");
+            Assert.Throws<ArgumentException>(() => new UIimg().defineBackImg(button, path));
+            Assert.False(Helpers.HoldsOpen(System.Diagnostics.Process.GetCurrentProcess().Id, path));
         }
     }
 }
