@@ -195,10 +195,10 @@ namespace Tests
                     Helpers.Find<Button>(dialog, "openBrowserBtn").PerformClick();
                     Assert.Equal(Helpers.Lang.getTrMailFormatIsFail(), warning.Text);
 
-                    Helpers.Find<TextBox>(dialog, "input_mailTextBox").Text = "user@example.com";
+                    Helpers.Find<TextBox>(dialog, "input_mailTextBox").Text = "user+map@example.com";
                     Helpers.Find<Button>(dialog, "openBrowserBtn").PerformClick();
                     Assert.Equal(Helpers.Lang.getTrNoBrowserWarning(), warning.Text);
-                    Assert.Contains(server.Address + "/buy_online/diana.jsp?email=user@example.com&device_id=R75E685876RT&model=HQ-Selrozo&invoice=y", Helpers.ReadLog());
+                    Assert.Contains(server.Address + "/buy_online/diana.jsp?email=user%2Bmap%40example.com&device_id=R75E685876RT&model=HQ-Selrozo&invoice=y", Helpers.ReadLog());
                 }
             }
         }

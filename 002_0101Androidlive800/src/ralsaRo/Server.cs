@@ -564,7 +564,7 @@ namespace ralsaRo
         /// <returns></returns>
         public string getBuyOnlineUri(string email, string deviceID, string modelName)
         {
-            string url = m_serverAddr + "/buy_online/diana.jsp?email=" + email + "&device_id=" + deviceID + "&model=" + modelName ;
+            string url = m_serverAddr + "/buy_online/diana.jsp?email=" + Uri.EscapeDataString(email) + "&device_id=" + deviceID + "&model=" + modelName ;
 
             if (MyUtilitySignleton.instance().getSystemIni().getInvoice().Equals("y"))
             {
