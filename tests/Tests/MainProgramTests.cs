@@ -68,6 +68,24 @@ namespace Tests
         }
 
         [Fact]
+        public void VersionAnswerThatIsNoNumberLeavesNoConnectionOpen()
+        {
+            using (StubServer server = new StubServer())
+            {
+                string uri = "http://" + server.Address + "/Android/Androidlive800/download/Androidlive800.txt";
+                server.Serve("/Android/Androidlive800/download/Androidlive800.txt", Encoding.ASCII.GetBytes("<html>\r\n"));
+                for (int i = 0; i < 2; i++)
+                {
+                    try { new Server().getUpdateToolVersion(uri, 1, 1); }
+                    catch (System.FormatException) { }
+                }
+
+                server.Serve("/Android/Androidlive800/download/Androidlive800.txt", Encoding.ASCII.GetBytes("1\r\n1\r\n"));
+                Assert.Equal(1, new Server().getUpdateToolVersion(uri, 1, 1));
+            }
+        }
+
+        [Fact]
         public void OutdatedMainProgramHandsOverToTheUpdateTool()
         {
             using (StubServer server = new StubServer())

@@ -73,6 +73,11 @@ namespace ralsaRo
                         httpWebResponse.Close();
                 }
             }
+            finally
+            {
+                if (httpWebResponse != null)
+                    httpWebResponse.Close();
+            }
         }
 
         private int parse(Stream stm, WEB_CALLBACK callback)
