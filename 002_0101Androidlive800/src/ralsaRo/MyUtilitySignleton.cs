@@ -19,6 +19,7 @@ namespace ralsaRo
 
         //singleton pattern
         static volatile MyUtilitySignleton ms_myUtility;
+        static readonly Mutex ms_mutex = new Mutex();
         Language m_language;
         UpdateConfig m_updateIni;
         SystemIni m_systemIni;
@@ -33,12 +34,12 @@ namespace ralsaRo
         { 
             if (ms_myUtility == null)
             {
-                Mutex mutex = new Mutex();
-                mutex.WaitOne();
+                ms_mutex.WaitOne();
+                if (ms_myUtility == null)
                 {
                     ms_myUtility = new MyUtilitySignleton();   
                 }
-                mutex.Close();
+                ms_mutex.ReleaseMutex();
             }
             return ms_myUtility;
         }
