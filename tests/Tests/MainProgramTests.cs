@@ -196,6 +196,26 @@ namespace Tests
         }
 
         [Fact]
+        public void KeyThatCannotBeSavedIsNoSuccess()
+        {
+            string keyFile = Path.Combine(Helpers.OutputDir, "working", "Key", "R75E685876RT.key");
+            File.Delete(keyFile);
+            Directory.CreateDirectory(keyFile);
+            Timer timer = new Timer { Interval = 200 };
+            timer.Tick += delegate { Application.OpenForms[Application.OpenForms.Count - 1].Close(); };
+            timer.Start();
+            try
+            {
+                Assert.Equal(-777, new AnswerServer().parseKeyAnswer("<ret_code>1</ret_code>\n<device_id>R75E685876RT</device_id>\n<license_key code=\"K1@6H\">SYS1</license_key>\n"));
+            }
+            finally
+            {
+                timer.Stop();
+                Directory.Delete(keyFile);
+            }
+        }
+
+        [Fact]
         public void BuyChecksTheMailAndOpensTheBuyPage()
         {
             Helpers.SetSystemIni("PACKAGE", "invoice", "y");

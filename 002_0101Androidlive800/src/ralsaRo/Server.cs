@@ -227,6 +227,8 @@ namespace ralsaRo
 
                 //方便查問題用
                 MessageBox.Show("Server.cs --> parseGetKey() " + ex.ToString());
+
+                retCode = -777;
             }
             //得到 StreamReader 後需要 Close
             sr.Close();
