@@ -45,7 +45,7 @@ namespace Tests
         }
 
         [Fact]
-        public void MainWindowOffersARetryThatResumesAfterTheRefusal()
+        public void MainWindowOffersARetryThatResumesAfterTheRefusalAndDisposesItsDialogs()
         {
             using (StubServer server = new StubServer())
             using (Form1 form = new Form1())
@@ -73,6 +73,7 @@ namespace Tests
                 Helpers.Find<Button>(form, "downloadMapBtn").PerformClick();
 
                 timer.Stop();
+                Assert.True(answered.IsDisposed);
                 string downloadMapFail = MyUtilitySignleton.instance().sectionText(Helpers.Lang.getTrDownloadMapFail());
                 Assert.Equal(new[] { downloadMapFail, downloadMapFail }, messages);
                 Assert.Contains("將開始續傳檔案", Helpers.ReadLog().Substring(logLength));

@@ -364,6 +364,7 @@ namespace Update
                 FailMessageBox failMessageBox = new FailMessageBox(failMessageText, failAgainBtnText, failCloseBtnText);
                 failMessageBox.Owner = this;
                 failMessageBox.ShowDialog();
+                failMessageBox.Dispose();
 
                 if (this.m_whenFailAgainDo)
                 {

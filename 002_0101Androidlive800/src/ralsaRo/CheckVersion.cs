@@ -514,6 +514,7 @@ namespace ralsaRo
 				var againDlg = new FailMessageBoxDlg(enum_againDlgStatus.UpdateTool_AgainUpdate);
 				againDlg.Owner = this;
 				againDlg.ShowDialog();
+				againDlg.Dispose();
 
 				if (againDlg.getResult_isPressOK())
 				{

@@ -118,6 +118,7 @@ namespace ralsaRo
             downloadDlg.ShowDialog(this);
 
             int result = downloadDlg.getFinalResult();
+            downloadDlg.Dispose();
             LogSingleton.instance().writeLog("於 Form1 下載圖資結果 result --> " + result, enum_logStatus.System_infor);
 
             if (1 == result)
@@ -136,6 +137,7 @@ namespace ralsaRo
 
             FailMessageBoxDlg failDlg = new FailMessageBoxDlg(againStatus);
             failDlg.ShowDialog(this);
+            failDlg.Dispose();
 
             if (failDlg.getResult_isPressOK())
             {
@@ -201,7 +203,8 @@ namespace ralsaRo
                 return;
             }
 
-            new BuyAuthorizeDlg(m_server, deviceID, modelComboBox.Text).ShowDialog(this);
+            using (BuyAuthorizeDlg buyDlg = new BuyAuthorizeDlg(m_server, deviceID, modelComboBox.Text))
+                buyDlg.ShowDialog(this);
         }
 
         private void closeBtn_Click(object sender, EventArgs e)
